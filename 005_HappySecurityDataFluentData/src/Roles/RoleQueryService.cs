@@ -1,0 +1,16 @@
+using Happy.Data.FluentData;
+using Happy.Security.Queries.Roles;
+
+namespace Happy.Security.Data.FluentData.Roles
+{
+    public class RoleQueryService : QueryService<Role>
+    {
+        /// <summary>
+        /// Requiring SecurityQuerySource rather than any query source keeps role lookups on the
+        /// security database.
+        /// </summary>
+        public RoleQueryService(SecurityQuerySource querySource) : base(querySource)
+        {
+        }
+    }
+}

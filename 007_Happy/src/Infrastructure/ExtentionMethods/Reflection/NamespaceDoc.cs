@@ -1,0 +1,9 @@
+namespace Happy.Infrastructure.ExtentionMethods.Reflection
+{
+    /// <summary>
+    /// Has no members. It only gives this namespace a documented type.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

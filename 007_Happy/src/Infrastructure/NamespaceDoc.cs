@@ -1,0 +1,9 @@
+namespace Happy.Infrastructure
+{
+    /// <summary>
+    /// Has no members. It only gives this namespace a documented type.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace Happy.Ioc.Unity
+{
+    using Microsoft.Practices.Unity;
+
+    /// <summary>
+    /// Unity的ExtensionConfig扩展类型
+    /// </summary>
+    public interface IUnityRegister
+    {
+        /// <summary>
+        /// 升级UnityContainer
+        /// </summary>
+        /// <param name="container">UnityContainer的实例</param>
+        void Regist(IUnityContainer container);
+    }
+}
