@@ -1,5 +1,5 @@
 using Happy.Data.FluentData;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Happy.Security.Data.FluentData
 {

@@ -2,7 +2,7 @@ using FluentData;
 using Happy.DesignByContract;
 using Happy.Logging;
 using Happy.Queries;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Diagnostics;
 using System.Text;

@@ -3,7 +3,7 @@ using Happy.Data.FluentData.Test.Shares;
 using Happy.Properties;
 using Happy.Queries;
 using Happy.Specifications;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.ServiceLocation.Fakes;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;

@@ -1,6 +1,6 @@
 namespace Happy.Ioc.Unity
 {
-    using Microsoft.Practices.Unity;
+    using global::Unity;
 
     /// <summary>
     /// Unity的ExtensionConfig扩展类型

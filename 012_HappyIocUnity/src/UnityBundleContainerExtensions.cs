@@ -3,8 +3,8 @@ namespace Happy.Ioc.Unity
     using Happy.DesignByContract;
     using Happy.ExtensionMethods;
     using Happy.OSGI;
-    using Microsoft.Practices.Unity;
-    using Microsoft.Practices.ServiceLocation;
+    using global::Unity;
+    using CommonServiceLocator;
     using Happy.Logging;
     using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 
@@ -40,8 +40,7 @@ namespace Happy.Ioc.Unity
             // Registrations go into a child of the given container. Calling UseUnity again
             // replaces the child, and later registrations go into the new one.
             ChildContainer = unityContainer.CreateChildContainer();
-            // Must run after the child is created, because the locator wraps the ChildContainer
-            // that exists at this point.
+            // The locator reads ChildContainer on every call, so it follows the reset after a stop.
             ConfigServiceLocator(bundleContainer);
 
             var plug = new UnityBundleContainerPlug();
@@ -69,7 +68,7 @@ namespace Happy.Ioc.Unity
 
         private static void ConfigServiceLocator(this BundleContainer bundleContainer)
         {
-            bundleContainer.ServiceLocator = new UnityServiceLocator(ChildContainer);
+            bundleContainer.ServiceLocator = new UnityServiceLocator(() => ChildContainer);
 
             // The lambda reads bundleContainer.ServiceLocator on every call, so a later change to
             // that property also changes ServiceLocator.Current.
@@ -79,12 +78,9 @@ namespace Happy.Ioc.Unity
 
         internal static void ResetUnityConfig()
         {
-            // Removing all extensions also removes the default strategies. The two default
-            // extensions are added back so resolution still works, and then the locator is
-            // registered again.
-            ChildContainer.RemoveAllExtensions();
-            ChildContainer.AddExtension(new UnityDefaultStrategiesExtension());
-            ChildContainer.AddExtension(new UnityDefaultBehaviorExtension());
+            // Unity cannot remove registrations, so a new child of the same parent replaces the
+            // child, and the locator is registered again.
+            ChildContainer = ChildContainer.Parent.CreateChildContainer();
             ChildContainer.RegisterInstance<IServiceLocator>(ServiceLocator.Current);
         }
     }

@@ -7,7 +7,7 @@ namespace Happy.Ioc.Unity
     using Happy.ExtensionMethods;
     using System.Collections.Generic;
     using System.Linq;
-    using Microsoft.Practices.Unity;
+    using global::Unity;
     using Happy.ExtensionMethods.Reflection;
 
     /// <summary>
@@ -88,7 +88,7 @@ namespace Happy.Ioc.Unity
 
             // Each IUnityRegister found in the bundle's assembly receives the shared child
             // container, not a container of its own.
-            var registers = bundle.Assembly.GetConcreteDescendentInstances<IUnityRegister>();
+            var registers = bundle.Assembly.CreateConcreteDescendentInstances<IUnityRegister>();
             foreach (var register in registers)
             {
                 register.Regist(UnityBundleContainerExtensions.ChildContainer);
@@ -103,7 +103,7 @@ namespace Happy.Ioc.Unity
             // line in the form "IOrderRepository->OrderRepository (lifetime manager name)".
             string registrationInfo = UnityBundleContainerExtensions.ChildContainer.Registrations
                 .JoinToString(x => string.Format("{0}->{1}（{2}）", x.RegisteredType.FullName,
-                    x.MappedToType.FullName, x.LifetimeManagerType.Name), ",\r\n\t");
+                    x.MappedToType.FullName, x.LifetimeManager.GetType().Name), ",\r\n\t");
             LogHelper.Debug(string.Format("“{0}”中的注册的类型信息：\r\n\t{1}。",
                 UnityBundleContainerExtensions.ChildContainer.GetType().Name,
                 registrationInfo));

@@ -3,7 +3,8 @@ namespace Happy.Ioc.Unity
     using Happy.DesignByContract;
     using Happy.Ioc.Unity.Conventions;
     using Happy.Ioc.Unity.Conventions.Internals;
-    using Microsoft.Practices.Unity;
+    using global::Unity;
+    using global::Unity.Lifetime;
     using System;
 
     /// <summary>

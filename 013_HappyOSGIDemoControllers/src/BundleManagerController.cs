@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.Mvc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Happy.OSGI.Demo.Controllers
 {

@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.Mvc;
 using Happy.Commands;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Happy.OSGI.Demo.Commands;
 
 namespace Happy.OSGI.Demo.Controllers

@@ -2,7 +2,7 @@ using Happy.Commands;
 using Happy.OSGI.Demo.Commands;
 using Happy.EnterpriseLibrary;
 using Happy.Ioc.Unity;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Linq;
 

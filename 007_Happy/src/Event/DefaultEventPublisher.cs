@@ -5,7 +5,7 @@ using System.Threading;
 using Happy.Infrastructure.ExtentionMethods;
 using Common.Logging;
 using System.Transactions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Happy.Event
 {

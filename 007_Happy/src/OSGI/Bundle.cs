@@ -68,7 +68,7 @@ namespace Happy.OSGI
         /// </summary>
         private IEnumerable<IBundleListener> Listeners
         {
-            get { return _listeners ?? (_listeners = Assembly.GetConcreteDescendentInstances<IBundleListener>()); }
+            get { return _listeners ?? (_listeners = Assembly.CreateConcreteDescendentInstances<IBundleListener>()); }
         }
 
         private BundleAttribute BundleAttribute

@@ -1,5 +1,5 @@
 using FluentData;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Happy.Data.FluentData.Test.Shares
 {

@@ -1,6 +1,6 @@
 using Happy.Queries;
 using Happy.Security.Queries.Users;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Happy.Security.IntegrationTest.Users

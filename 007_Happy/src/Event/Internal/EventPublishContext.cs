@@ -1,5 +1,5 @@
 using System;
-using Happy.Infrastructure.ExtentionMethods.Reflection;
+using Happy.ExtensionMethods.Reflection;
 
 namespace Happy.Event.Internal
 {

@@ -1,5 +1,5 @@
 using Happy.Infrastructure.ExtentionMethods;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

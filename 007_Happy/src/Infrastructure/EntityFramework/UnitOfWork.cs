@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
@@ -91,7 +91,7 @@ namespace Happy.Infrastructure.EntityFramework
             // ToList takes a snapshot because detaching changes the tracker's entries. Detaching
             // drops pending adds, updates and deletes without touching the database.
             ChangeTracker.Entries().ToList()
-                .ForEach(entry => entry.State = System.Data.EntityState.Detached);
+                .ForEach(entry => entry.State = EntityState.Detached);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Happy.Infrastructure.Unity{
 	/// <summary>

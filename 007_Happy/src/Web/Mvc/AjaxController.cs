@@ -1,7 +1,7 @@
 using Happy.Command;
 using Happy.Web.Mvc.ExceptionHanding;
 using System.Web.Mvc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Web.SessionState;
 using Happy.Infrastructure.Newtonsoft;
 

@@ -3,7 +3,7 @@ using Happy.Commands;
 using Happy.Domain;
 using Happy.Security.Commands.Users.Creating;
 using Happy.Security.Domain.Aggregates.Users;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Happy.Security.IntegrationTest.Users.Shares
 {

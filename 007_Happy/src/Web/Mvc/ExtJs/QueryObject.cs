@@ -76,7 +76,7 @@ namespace Happy.Web.Mvc.ExtJs
 
                 EnsureSafe(filter.property, _identifierPattern, "property");
 
-                whereClause.AppendFormat("{0} = @{1}", filter.property, whereClauseParams.Count + index);
+                whereClause.AppendFormat("{0} = @{1}", filter.property, whereClauseParams.Count);
                 whereClauseParams.Add(filter.value);
             }
 
@@ -126,5 +126,11 @@ namespace Happy.Web.Mvc.ExtJs
     {
         public string property { get; set; }
         public dynamic value { get; set; }
+    }
+
+    public sealed class Sorter
+    {
+        public string property { get; set; }
+        public string direction { get; set; }
     }
 }

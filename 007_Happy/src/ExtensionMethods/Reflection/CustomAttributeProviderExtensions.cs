@@ -1,8 +1,9 @@
 using System;
+using Happy.Infrastructure.ExtentionMethods;
 using System.Linq;
 using System.Reflection;
 
-namespace Happy.Infrastructure.ExtentionMethods.Reflection
+namespace Happy.ExtensionMethods.Reflection
 {
     /// <summary>
     /// 获取类型、方法、程序集的Attribute信息

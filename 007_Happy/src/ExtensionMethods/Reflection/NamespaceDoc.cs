@@ -1,4 +1,4 @@
-namespace Happy.Infrastructure.ExtentionMethods.Reflection
+namespace Happy.ExtensionMethods.Reflection
 {
     /// <summary>
     /// Has no members. It only gives this namespace a documented type.

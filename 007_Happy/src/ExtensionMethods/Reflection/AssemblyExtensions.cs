@@ -1,9 +1,10 @@
 using System;
+using Happy.Infrastructure.ExtentionMethods;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace Happy.Infrastructure.ExtentionMethods.Reflection
+namespace Happy.ExtensionMethods.Reflection
 {
     /// <summary>
     /// Scans one assembly for concrete types deriving from, or implementing, a given base type.

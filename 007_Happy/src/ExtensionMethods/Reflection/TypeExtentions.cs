@@ -1,7 +1,9 @@
 using System;
+using Happy.Infrastructure.ExtentionMethods;
+using System.Linq;
 using System.Reflection;
 
-namespace Happy.Infrastructure.ExtentionMethods.Reflection
+namespace Happy.ExtensionMethods.Reflection
 {
     /// <summary>
     /// 关于类型的扩展方法
@@ -74,6 +76,46 @@ namespace Happy.Infrastructure.ExtentionMethods.Reflection
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// 获取名称以指定前缀开头的第一个基类，没有则返回defaultType。
+        /// </summary>
+        public static Type GetBaseTypeWhichHasPrefix(this Type type, string prefix, Type defaultType)
+        {
+            Check.MustNotNull(type, "type");
+
+            for (var baseType = type.BaseType; baseType != null; baseType = baseType.BaseType)
+            {
+                if (baseType.Name.StartsWith(prefix, StringComparison.Ordinal)) return baseType;
+            }
+
+            return defaultType;
+        }
+
+        public static bool IsConcreteTypeAndBaseTypeHasPrefix(this Type type, string prefix)
+        {
+            return type.IsConcreteType() && type.GetBaseTypeWhichHasPrefix(prefix, null) != null;
+        }
+
+        /// <summary>
+        /// 获取名称等于指定名称的接口，没有则返回defaultType。
+        /// </summary>
+        public static Type GetInterfaceWhichEquals(this Type type, string name, Type defaultType)
+        {
+            Check.MustNotNull(type, "type");
+
+            return type.GetInterfaces().FirstOrDefault(x => x.Name == name) ?? defaultType;
+        }
+
+        public static bool IsConcreteTypeAndInterfaceHasPrefix(this Type type, string prefix)
+        {
+            return type.IsConcreteType() && type.GetInterfaces().Any(x => x.Name.StartsWith(prefix, StringComparison.Ordinal));
+        }
+
+        public static bool IsConcreteTypeAndHasSuffix(this Type type, string suffix)
+        {
+            return type.IsConcreteType() && type.Name.EndsWith(suffix, StringComparison.Ordinal);
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace Happy.Commands
+{
+    /// <summary>
+    /// 命令。
+    /// </summary>
+    public interface ICommand
+    {
+    }
+}

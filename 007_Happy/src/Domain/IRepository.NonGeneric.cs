@@ -1,0 +1,9 @@
+namespace Happy.Domain
+{
+    /// <summary>
+    /// 仓储。
+    /// </summary>
+    public interface IRepository
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Happy.Event
+{
+    /// <summary>
+    /// 事件。
+    /// </summary>
+    public interface IEvent
+    {
+    }
+}

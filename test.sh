@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds the solution and runs every test; installs the Debian packages it needs first.
+set -euo pipefail
+cd "$(dirname "$0")"
+packages=()
+command -v mono >/dev/null || packages+=(mono-complete)
+if [ ${#packages[@]} -gt 0 ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${packages[@]}" >/dev/null
+fi
+dotnet build Happy.sln
+dotnet test Happy.sln --no-build
