@@ -4,6 +4,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 packages=()
 command -v mono >/dev/null || packages+=(mono-complete)
+command -v fastcgi-mono-server4 >/dev/null || packages+=(mono-fastcgi-server4)
+command -v nginx >/dev/null || packages+=(nginx-light)
 if [ ${#packages[@]} -gt 0 ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${packages[@]}" >/dev/null

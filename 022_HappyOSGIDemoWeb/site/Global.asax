@@ -1,0 +1,1 @@
+<%@ Application Inherits="Happy.OSGI.Demo.Web.Global" %>
