@@ -4,7 +4,6 @@ using System.Linq;
 using Happy.Data.FluentData.Test.Shares;
 using Happy.Queries;
 
-using Microsoft.Practices.ServiceLocation.Fakes;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Happy.Data.FluentData.Test
@@ -63,7 +62,7 @@ namespace Happy.Data.FluentData.Test
 
         private DbContextQuerySource CreateQuerySource()
         {
-            return new DbContextQuerySource(new StubIServiceLocator(), new TestDbContext());
+            return new DbContextQuerySource(new EmptyServiceLocator(), new TestDbContext());
         }
 
         /// <summary>

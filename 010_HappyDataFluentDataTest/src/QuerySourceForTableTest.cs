@@ -1,10 +1,8 @@
 using Happy.Data.FluentData;
 using Happy.Data.FluentData.Test.Shares;
-using Happy.Properties;
 using Happy.Queries;
 using Happy.Specifications;
 using CommonServiceLocator;
-using Microsoft.Practices.ServiceLocation.Fakes;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
 using System.Collections.Generic;
@@ -83,7 +81,7 @@ namespace Happy.Data.FluentData.Test
         private DbContextQuerySource CreateQuerySource()
         {
             // The stub is created with no members configured.
-            IServiceLocator serviceLocator = new StubIServiceLocator();
+            IServiceLocator serviceLocator = new EmptyServiceLocator();
             var dbContext = new TestDbContext();
             // Each call builds a fresh context, so the tests share no query source state.
             var target = new DbContextQuerySource(serviceLocator, dbContext);
@@ -93,8 +91,8 @@ namespace Happy.Data.FluentData.Test
         private QuerySpecification<User> CreateQuerySpecification()
         {
             // Every expected count in these tests depends on which rows in the test database match
-            // this name filter.
-            var specification = new DirectSpecification<User>(p => p.Name.Contains("段%"));
+            // this name filter: all four seeded names start with 张.
+            var specification = new DirectSpecification<User>(p => p.Name.Contains("张%"));
             return specification;
         }
     }

@@ -1,7 +1,6 @@
 using Happy.Data.FluentData.Test.Shares;
 using Happy.Queries;
 using Happy.Specifications;
-using Microsoft.Practices.ServiceLocation.Fakes;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Happy.Data.FluentData.Test
@@ -239,11 +238,11 @@ namespace Happy.Data.FluentData.Test
 
         /// <summary>
         /// Each test builds and disposes its own query source through a using block. The service
-        /// locator is a Fakes stub with no behaviour configured.
+        /// locator is an empty one with nothing registered.
         /// </summary>
         private DbContextQuerySource CreateQuerySource()
         {
-            return new DbContextQuerySource(new StubIServiceLocator(), new TestDbContext());
+            return new DbContextQuerySource(new EmptyServiceLocator(), new TestDbContext());
         }
     }
 }

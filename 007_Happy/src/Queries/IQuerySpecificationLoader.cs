@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+
+namespace Happy.Queries
+{
+    /// <summary>
+    /// 查询规格指令加载器。
+    /// </summary>
+    public interface IQuerySpecificationLoader<TView>
+    {
+        int GetCount(IQuerySpecification<TView> querySpecification);
+
+        TView GetFirst(IQuerySpecification<TView> querySpecification);
+
+        IEnumerable<TView> GetMatched(IQuerySpecification<TView> querySpecification);
+
+        PageResult<TView> GetPaged<TProperty>(IQuerySpecification<TView> querySpecification,
+            Expression<Func<TView, TProperty>> orderBy, bool isOrderByAsc, int page, int limit);
+    }
+}
