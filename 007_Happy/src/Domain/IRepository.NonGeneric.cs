@@ -1,9 +1,0 @@
-namespace Happy.Domain
-{
-    /// <summary>
-    /// 仓储。
-    /// </summary>
-    public interface IRepository
-    {
-    }
-}
