@@ -12,7 +12,7 @@ if [ ${#packages[@]} -gt 0 ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${packages[@]}" >/dev/null
 fi
-dotnet build Happy.sln
+dotnet build Happy.slnx
 trap 'bash db.sh stop' EXIT
 bash db.sh start
-dotnet test Happy.sln --no-build
+dotnet test Happy.slnx --no-build
