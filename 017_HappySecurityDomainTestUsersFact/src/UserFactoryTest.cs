@@ -1,5 +1,4 @@
 using Microsoft.VisualStudio.TestTools.UnitTesting;
-using Microsoft.QualityTools.Testing.Fakes;
 using Happy.Security.Domain.Aggregates.Users;
 using Happy.Security.Domain.Aggregates.Users.Constraints;
 using Happy.Security.Domain.Aggregates.Users.Constraints.Fakes;
@@ -22,7 +21,6 @@ namespace Happy.Security.Domain.Test.Users.Factories
         [TestMethod]
         public void UserFactory_Create_Test()
         {
-            using (ShimsContext.Create())
             {
                 UserFactory factory = CreateUserFactory();
                 User user = factory.Create(CONST_ValidUsername, CONST_ValidPassword);

@@ -9,7 +9,7 @@ namespace Happy.Data.EntityFramework
     /// <summary>
     /// 基于Entity Framework DbContext的工作单元；连接串按子类的名称在配置文件中查找。
     /// </summary>
-    public abstract class DbContextUnitOfWork : DbContext
+    public abstract class DbContextUnitOfWork : DbContext, IUnitOfWork
     {
         protected DbContextUnitOfWork()
         {
@@ -40,6 +40,19 @@ namespace Happy.Data.EntityFramework
                     .Select(x => x.PropertyName + "：" + x.ErrorMessage));
                 throw new EntityValidationException(message, ex);
             }
+        }
+
+        void IUnitOfWork.Flush()
+        {
+            Commit();
+        }
+
+        /// <summary>
+        /// 撤销所有未提交的变更。
+        /// </summary>
+        void IUnitOfWork.Clear()
+        {
+            ChangeTracker.Entries().ToList().ForEach(entry => entry.State = EntityState.Detached);
         }
     }
 }

@@ -51,5 +51,10 @@ namespace Happy.Data.EntityFramework
         {
             return _unitOfWork.Set<TAggregateRoot>().ToList();
         }
+
+        public IUnitOfWork UnitOfWork
+        {
+            get { return _unitOfWork; }
+        }
     }
 }

@@ -3,7 +3,7 @@ using Happy.Security.Queries.Roles;
 
 namespace Happy.Security.Data.FluentData.Roles
 {
-    public class RoleQueryService : QueryService<Role>
+    public class RoleQueryService : QueryService<Role>, IRoleQueryService
     {
         /// <summary>
         /// Requiring SecurityQuerySource rather than any query source keeps role lookups on the

@@ -3,7 +3,7 @@ using Happy.Security.Queries.Users;
 
 namespace Happy.Security.Data.FluentData.Users
 {
-    public class UserQueryService : QueryService<User>
+    public class UserQueryService : QueryService<User>, IUserQueryService
     {
         /// <summary>
         /// Takes the same source type as RoleQueryService, so user and role lookups share data.

@@ -23,5 +23,7 @@ namespace Happy.Domain
         TAggregateRoot Get(Guid id);
 
         IEnumerable<TAggregateRoot> GetAll();
+
+        IUnitOfWork UnitOfWork { get; }
     }
 }

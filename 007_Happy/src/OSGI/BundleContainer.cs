@@ -17,6 +17,7 @@ namespace Happy.OSGI
         private static readonly BundleContainer _current = new BundleContainer();
         private readonly List<Bundle> _bundles = new List<Bundle>();
         private readonly List<IBundleContainerPlug> _plugs = new List<IBundleContainerPlug>();
+        private bool _loaded;
 
         private BundleContainer()
         {
@@ -54,6 +55,7 @@ namespace Happy.OSGI
         /// </summary>
         public BundleContainer UseDefaultDirectoryAssemblyLoader()
         {
+            _loaded = true;
             string directory = AppDomain.CurrentDomain.RelativeSearchPath ?? AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(directory, "*.dll").OrderBy(x => x, StringComparer.Ordinal))
             {
@@ -77,10 +79,11 @@ namespace Happy.OSGI
         }
 
         /// <summary>
-        /// 启动所有自动启动且尚未启动的模块。
+        /// 启动所有自动启动且尚未启动的模块；没有指定加载器时使用缺省的目录加载器。
         /// </summary>
         public void Start()
         {
+            if (!_loaded) UseDefaultDirectoryAssemblyLoader();
             foreach (var bundle in _bundles.Where(x => x.AutoStart && !x.IsStarted()))
             {
                 bundle.Start();

@@ -1,0 +1,8 @@
+using Happy.Queries;
+
+namespace Happy.Security.Queries.Roles
+{
+    public interface IRoleQueryService : IQueryService<Role>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Happy.Domain;
+
+namespace Happy.Security.Domain.Aggregates.OperationPermissions
+{
+    public interface IOperationPermissionRepository : IRepository<OperationPermission>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Happy.Domain;
+
+namespace Happy.Security.Domain.Aggregates.Users
+{
+    public interface IUserRepository : IRepository<User>
+    {
+    }
+}
