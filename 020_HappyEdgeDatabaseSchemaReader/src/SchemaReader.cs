@@ -1,6 +1,7 @@
 using DatabaseSchemaReader.DataSchema;
 using Happy.Edge.DatabaseSchemaReader.Extentions;
 using Happy.Infrastructure.ExtentionMethods;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -13,10 +14,10 @@ namespace Happy.Edge.DatabaseSchemaReader
             // The cast to object lets the null check bind statically instead of dispatching
             // through dynamic.
             Check.MustNotNull((object)options, "options");
-            dynamic op = options;
-            // Options must support string indexing with "connectionString" and "providerName"
-            // keys; a plain anonymous object fails at runtime.
-            var databaseReader = new global::DatabaseSchemaReader.DatabaseReader(op["connectionString"], op["providerName"]);
+            // Options is the dictionary Edge passes for a JavaScript object, with the keys
+            // "connectionString" and "providerName"; a plain anonymous object fails at runtime.
+            IDictionary<string, object> op = options;
+            var databaseReader = new global::DatabaseSchemaReader.DatabaseReader((string)op["connectionString"], (string)op["providerName"]);
             // Reading runs synchronously despite the async signature, so the caller's thread
             // blocks for the whole read.
             DatabaseSchema database = databaseReader.ReadAll();
