@@ -126,7 +126,8 @@ namespace FluentData
     {
         private readonly DbContext _context;
         private readonly string _columns;
-        private string _from, _where, _orderBy, _paging = string.Empty;
+        private string _from, _where, _orderBy;
+        private int? _limit, _offset;
         private object[] _parameters = new object[0];
 
         public SelectBuilder(DbContext context, string columns) { _context = context; _columns = columns; }
@@ -138,7 +139,8 @@ namespace FluentData
 
         public ISelectBuilder<TEntity> Paging(int currentPage, int itemsPerPage)
         {
-            _paging = string.Format(" LIMIT {0} OFFSET {1}", itemsPerPage, currentPage * itemsPerPage);
+            _limit = itemsPerPage;
+            _offset = currentPage * itemsPerPage;
             return this;
         }
 
@@ -146,8 +148,11 @@ namespace FluentData
         {
             string sql = "SELECT " + _columns + " FROM " + _from
                 + (string.IsNullOrEmpty(_where) ? "" : " WHERE " + _where)
-                + (string.IsNullOrEmpty(_orderBy) ? "" : " ORDER BY " + _orderBy) + _paging;
-            return _context.Sql(sql, _parameters).QueryMany<TEntity>();
+                + (string.IsNullOrEmpty(_orderBy) ? "" : " ORDER BY " + _orderBy)
+                + (_limit.HasValue ? " LIMIT @pagingLimit OFFSET @pagingOffset" : "");
+            var command = _context.Sql(sql, _parameters);
+            if (_limit.HasValue) command.Parameter("pagingLimit", _limit.Value).Parameter("pagingOffset", _offset.Value);
+            return command.QueryMany<TEntity>();
         }
     }
 
