@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
 using Happy.Commands;
+using Happy.Domain.Constraints;
 using Happy.Security.Commands.Users.Creating;
 using Happy.Security.Domain.Aggregates.Roles;
 using Happy.Security.Domain.Aggregates.Users;
@@ -30,6 +31,20 @@ namespace Happy.Security.IntegrationTest
             CollectionAssert.AreEquivalent(new[] { "zhangsan", "lisi" }, users.Select(x => x.Username).ToArray());
 
             crudService.Delete(users);
+            Assert.AreEqual(0, ServiceLocator.Current.GetInstance<UserCrudService>().GetAll().Count());
+        }
+
+        [TestMethod]
+        public void OneCommandRepeatingAUsername_FailsAndStoresNone()
+        {
+            Users.Shares.Helper.Clear();
+            var command = new CreateUserCommand(new List<CreateUserDto>
+            {
+                new CreateUserDto { Username = "erin", Password = "password1" },
+                new CreateUserDto { Username = "erin", Password = "password2" }
+            });
+
+            Assert.ThrowsException<ConstraintException>(() => ServiceLocator.Current.GetInstance<CommandBus>().Send(command));
             Assert.AreEqual(0, ServiceLocator.Current.GetInstance<UserCrudService>().GetAll().Count());
         }
 
