@@ -142,7 +142,8 @@ Write(RootNamespace);
             #line default
             #line hidden
             this.Write("\r\n{\r\n\tusing System;\r\n\tusing System.Collections.Generic;\r\n\tusing System.Linq;\r\n\tu" +
-                    "sing System.Text;\r\n\tusing System.Threading.Tasks;\r\n\r\n    public partial class ");
+                    "sing System.Text;\r\n\tusing System.Threading.Tasks;\r\n\r\n\tusing Happy.Queries;\r\n\r" +
+                    "\n    public partial class ");
             
             #line 51 "E:\TraceRecordSolution\Generator\Queries.tt"
 Write(Utils.Singularize(view.Name));
