@@ -1,7 +1,8 @@
 // Stand-in for DatabaseSchemaReader, which no registry serves here: DatabaseReader.ReadAll reads
 // the tables, views, columns and foreign keys of the connection string's database from
 // information_schema on the MariaDB that stands in for SQL Server (MySqlConnector). CHAR(36)
-// columns, SQL Server's uniqueidentifier there, read as Guid. Only the members 019 and 020 call.
+// columns, SQL Server's uniqueidentifier there, read as Guid; BIT and TINYINT(1) as Boolean. Only
+// the members 019 and 020 call.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -215,7 +216,7 @@ namespace DatabaseSchemaReader.DataSchema
         internal static DataType Create(string typeName, string columnType)
         {
             Type type;
-            if (columnType == "tinyint(1)") type = typeof(bool);
+            if (columnType == "tinyint(1)" || columnType == "bit(1)") type = typeof(bool);
             else if (columnType == "char(36)") type = typeof(Guid);
             else if (!Types.TryGetValue(typeName, out type)) type = typeof(string);
             string csharpName;

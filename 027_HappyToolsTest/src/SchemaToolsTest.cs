@@ -10,8 +10,8 @@ using Newtonsoft.Json.Linq;
 namespace Happy.Tools.Test
 {
     /// <summary>
-    /// Reads the schema that TestDatabase.sql creates (Customers, Orders with a nullable int and a
-    /// foreign key, the view CustomerOrders) on the private MariaDB.
+    /// Reads the schema that TestDatabase.sql creates (Customers, Orders with a nullable int, a BIT
+    /// and a foreign key, the view CustomerOrders) on the private MariaDB.
     /// </summary>
     [TestClass]
     public class SchemaToolsTest
@@ -31,11 +31,12 @@ namespace Happy.Tools.Test
             var orders = schema["Tables"].Single(x => (string)x["Name"] == "Orders");
             Assert.AreEqual("Order", (string)orders["Singularize"]);
             var columns = orders["Columns"].ToDictionary(x => (string)x["Name"]);
-            CollectionAssert.AreEqual(new[] { "Id", "CustomerId", "Quantity", "Note" }, columns.Keys.ToArray());
+            CollectionAssert.AreEqual(new[] { "Id", "CustomerId", "Quantity", "Note", "Paid" }, columns.Keys.ToArray());
             Assert.AreEqual("?", (string)columns["Quantity"]["NullableIndicator"]);
             Assert.AreEqual("", (string)columns["Note"]["NullableIndicator"]);
             Assert.AreEqual("", (string)columns["Id"]["NullableIndicator"]);
             Assert.IsTrue((bool)columns["Id"]["IsPrimaryKey"]);
+            Assert.AreEqual("System.Boolean", (string)columns["Paid"]["DataType"]["NetDataType"]);
             Assert.AreEqual("Customers", (string)columns["CustomerId"]["ForeignKeyTableName"]);
             var foreignKey = orders["ForeignKeys"].Single();
             Assert.AreEqual("Customers", (string)foreignKey["RefersToTable"]);
@@ -67,6 +68,7 @@ namespace Happy.Tools.Test
             StringAssert.Contains(text, "public interface IOrderQueryService : IQueryService<Order>");
             StringAssert.Contains(text, "public partial class CustomerOrder\r\n");
             StringAssert.Contains(text, "public interface ICustomerOrderQueryService : IQueryService<CustomerOrder>");
+            StringAssert.Contains(text.Substring(text.IndexOf("#region 视图")), "using Happy.Queries;");
             Assert.IsFalse(text.Contains("class Customer\r\n"), "only the tables asked for");
         }
     }
