@@ -1,7 +1,7 @@
 // Stand-in for DatabaseSchemaReader, which no registry serves here: DatabaseReader.ReadAll reads
 // the tables, views, columns and foreign keys of the connection string's database from
 // information_schema on the MariaDB that stands in for SQL Server (MySqlConnector). CHAR(36)
-// columns, SQL Server's uniqueidentifier there, read as Guid; BIT and TINYINT(1) as Boolean. Only
+// columns, SQL Server's uniqueidentifier there, read as Guid; BIT(1) and TINYINT(1) as Boolean. Only
 // the members 019 and 020 call.
 using System;
 using System.Collections.Generic;
