@@ -9,5 +9,5 @@ namespace Happy.Infrastructure{
 		/// <summary>
 		/// 标识
 		/// </summary>
-		Guid Id { get; }}
+		TId Id { get; }}
 }

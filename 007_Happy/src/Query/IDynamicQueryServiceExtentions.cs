@@ -8,16 +8,18 @@ namespace Happy.Query
     public static class IDynamicQueryServiceExtentions
     {
         public static dynamic SingleOrDefault<TId>(this IDynamicQueryService that, TId id)
+            where TId : struct
         {
             // @0 is a positional placeholder bound to the first element of the argument array.
             QueryParamater queryParamater = QueryParamater.Create("Id = @0", new object[] { id });
             return that.SingleOrDefault(queryParamater);
         }
 
-        public static dynamic SingleOrDefault<TId>(this IDynamicQueryService that, object condition)
+        public static dynamic SingleOrDefault(this IDynamicQueryService that, object condition)
         {
             // The condition object's properties become the query filter through
-            // QueryParamater.Create.
+            // QueryParamater.Create. An id is a value type, so a condition object (a class) binds
+            // here and not to the id overload.
             QueryParamater queryParamater = QueryParamater.Create(condition);
             return that.SingleOrDefault(queryParamater);
         }

@@ -14,6 +14,7 @@ namespace Happy.Web.Mvc.ExtJs
         where TUpdateCommand : ICommand, IHasIdProperty<TId>
         where TDeleteCommand : ICommand, IHasIdProperty<TId>
         where TDynamicQueryService : IDynamicQueryService
+        where TId : struct
     {
         protected abstract TCreateCommand CreateCreateCommand(TViewModel viewModel);
         protected abstract TUpdateCommand CreateUpdateCommand(TViewModel viewModel);
@@ -54,7 +55,7 @@ namespace Happy.Web.Mvc.ExtJs
             }
         }
 
-        private dynamic GetById(Guid id)
+        private dynamic GetById(TId id)
         {
             return QueryService.SingleOrDefault(id);
         }

@@ -15,6 +15,7 @@ namespace Happy.Web.Mvc.ExtJs
     /// <typeparam name="TId"></typeparam>
     public abstract class DynamicQueryController<TDynamicQueryService, TId> : ExtJsController
         where TDynamicQueryService : IDynamicQueryService
+        where TId : struct
     {
         protected TDynamicQueryService QueryService
         {
@@ -55,6 +56,8 @@ namespace Happy.Web.Mvc.ExtJs
 
         public ActionResult Single(QueryObject query)
         {
+            query = query ?? new QueryObject();
+
             // 获取查询参数
             var queryParamater = query.CreateQueryParamater();
 

@@ -17,7 +17,7 @@ namespace Happy.Web.Mvc.ExtJs
     /// Base for tree-view endpoints; the query service supplies the records and TreeBuilder shapes
     /// them into a tree rooted at the requested node.
     /// </summary>
-    public abstract class DynamicTreeQueryController<TDynamicQueryService, TId> : DynamicQueryController<TDynamicQueryService, TId> where TDynamicQueryService : IDynamicQueryService
+    public abstract class DynamicTreeQueryController<TDynamicQueryService, TId> : DynamicQueryController<TDynamicQueryService, TId> where TDynamicQueryService : IDynamicQueryService where TId : struct
     {
         public ActionResult ReadNode(Guid node, uint? level)
         {
