@@ -73,9 +73,9 @@ namespace Happy.Data.FluentData
         /// <returns>匹配的分页项。</returns>
         public PageResult<TView> GetPaged<TProperty>(IQuerySpecification<TView> querySpecification, Expression<Func<TView, TProperty>> orderBy, bool isOrderByAsc, int start, int limit)
         {
-            // start is passed on as the page argument. The stored-procedure loader skips start ×
-            // limit rows, e.g. start 2 with limit 10 skips 20.
-            return _querySource.GetPaged<TView, TProperty>(querySpecification, orderBy, isOrderByAsc, start, limit);
+            // The loaders take a page number, so start becomes start / limit, e.g. start 20 with
+            // limit 10 is page 2, which skips 20 rows.
+            return _querySource.GetPaged<TView, TProperty>(querySpecification, orderBy, isOrderByAsc, start / limit, limit);
         }
 
         #endregion

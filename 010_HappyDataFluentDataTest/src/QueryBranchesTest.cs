@@ -15,13 +15,22 @@ namespace Happy.Data.FluentData.Test
     public class QueryBranchesTest
     {
         [TestMethod]
-        public void NotIn_LeavesTheOtherAges()
+        public void PropertyOfACapturedObject_IsSentAsItsValue()
         {
             using (var querySource = CreateQuerySource())
             {
-                var ages = new List<int> { 28, 29 };
-                var count = querySource.GetCount(new DirectSpecification<User>(x => !ages.Contains(x.Age.Value)));
-                Assert.AreEqual(1, count);
+                var wanted = new { Name = "张三" };
+                Assert.AreEqual(1, querySource.GetCount(new DirectSpecification<User>(x => x.Name == wanted.Name)));
+            }
+        }
+
+        [TestMethod]
+        public void QueryService_GetPaged_TakesStartAsARowOffset()
+        {
+            using (var querySource = CreateQuerySource())
+            {
+                var rows = new QueryService<User>(querySource).GetPaged(new DirectSpecification<User>(x => x.Name.Contains("张%")), x => x.Age, false, 2, 2);
+                CollectionAssert.AreEqual(new int?[] { 28, null }, rows.Views.Select(x => x.Age).ToArray());
             }
         }
 

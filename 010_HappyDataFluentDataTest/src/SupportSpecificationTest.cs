@@ -230,9 +230,9 @@ namespace Happy.Data.FluentData.Test
             {
                 System.Collections.Generic.List<int> ages =
                     new System.Collections.Generic.List<int>() { 28, 29 };
-                QuerySpecification<User> querySpecification = new DirectSpecification<User>(x => ages.Contains(x.Age.Value));
+                QuerySpecification<User> querySpecification = new DirectSpecification<User>(x => !ages.Contains(x.Age.Value));
                 var count = querySource.GetCount(querySpecification);
-                Assert.AreEqual(2, count);
+                Assert.AreEqual(1, count);
             }
         }
 

@@ -96,13 +96,14 @@ namespace Happy.Data.FluentData.Internals
         /// <param name="expression">成员访问表达式。</param>
         protected override void ProcessMemberAccess(MemberExpression expression)
         {
-            // Members of the view type become bare column names. Other members, such as captured
-            // locals, are evaluated and sent as parameters.
+            // Members of the view type become bare column names; Value on a nullable member is read
+            // through to that member. Other members, such as captured locals and their properties,
+            // are evaluated and sent as parameters.
             if (expression.Member.ReflectedType == typeof(TView))
             {
                 Write(expression.Member.Name);
             }
-            else if (expression.Member.ReflectedType.IsGenericType && expression.Expression is MemberExpression)
+            else if (Nullable.GetUnderlyingType(expression.Member.ReflectedType) != null && expression.Expression is MemberExpression)
             {
                 ProcessMemberAccess(expression.Expression as MemberExpression);
             }
@@ -324,10 +325,11 @@ namespace Happy.Data.FluentData.Internals
             {
                 MemberExpression memberExpression = expression as MemberExpression;
                 object obj = null;
-                // The target is either a closure constant or, for a static member, null.
-                if (memberExpression.Expression is ConstantExpression)
+                // The target is evaluated first: a closure constant or a member of one, such as a
+                // captured local object. For a static member it is null.
+                if (memberExpression.Expression != null)
                 {
-                    obj = (memberExpression.Expression as ConstantExpression).Value;
+                    obj = GetValue(memberExpression.Expression);
                 }
                 if (memberExpression.Member is PropertyInfo)
                 {
