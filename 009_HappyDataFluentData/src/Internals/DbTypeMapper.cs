@@ -1,6 +1,7 @@
 using FluentData;
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace Happy.Data.FluentData.Internals
 {
@@ -19,9 +20,11 @@ namespace Happy.Data.FluentData.Internals
         /// </summary>
         /// <param name="clrType">.NET 类型。</param>
         /// <returns>数据库类型。</returns>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static DataTypes GetDbTypeForClrType(Type clrType)
         {
-            // The table is built on the first call and reused by every later call.
+            // The table is built on the first call and reused by every later call. Calls are
+            // serialized, so no caller sees a table that is still being filled.
             if (_Types == null)
             {
                 //实例化映射
