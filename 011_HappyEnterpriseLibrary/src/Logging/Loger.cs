@@ -153,8 +153,9 @@ namespace Happy.EnterpriseLibrary.Logging
             {
                 // SourceLevels are cumulative flags: Critical 1, Error 3, Warning 7, Information
                 // 15, Verbose 31. A source set to Warning (7) reports Warn, Error and Fatal
-                // enabled but not Info or Debug. Off (0) disables them all.
-                return _writer.TraceSources[_name].Level >= SourceLevels.Verbose;
+                // enabled but not Info or Debug. Off (0) disables them all; All (-1) sets every flag
+                // and enables them all.
+                return _writer.TraceSources[_name].Level.HasFlag(SourceLevels.Verbose);
             }
         }
 
@@ -165,7 +166,7 @@ namespace Happy.EnterpriseLibrary.Logging
         {
             get
             {
-                return _writer.TraceSources[_name].Level >= SourceLevels.Information;
+                return _writer.TraceSources[_name].Level.HasFlag(SourceLevels.Information);
             }
         }
 
@@ -176,7 +177,7 @@ namespace Happy.EnterpriseLibrary.Logging
         {
             get
             {
-                return _writer.TraceSources[_name].Level >= SourceLevels.Warning;
+                return _writer.TraceSources[_name].Level.HasFlag(SourceLevels.Warning);
             }
         }
 
@@ -187,7 +188,7 @@ namespace Happy.EnterpriseLibrary.Logging
         {
             get
             {
-                return _writer.TraceSources[_name].Level >= SourceLevels.Error;
+                return _writer.TraceSources[_name].Level.HasFlag(SourceLevels.Error);
             }
         }
 
@@ -198,9 +199,9 @@ namespace Happy.EnterpriseLibrary.Logging
         {
             get
             {
-                // Critical (1) is the smallest non-zero level, so any source level from Critical
-                // upward enables Fatal.
-                return _writer.TraceSources[_name].Level >= SourceLevels.Critical;
+                // Every source level from Critical upward, All included, has the Critical (1) flag,
+                // so it enables Fatal.
+                return _writer.TraceSources[_name].Level.HasFlag(SourceLevels.Critical);
             }
         }
 
