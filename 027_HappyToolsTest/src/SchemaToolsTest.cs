@@ -4,6 +4,7 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using Happy.Edge.DatabaseSchemaReader;
+using Happy.Edge.DatabaseSchemaReader.Extentions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Newtonsoft.Json.Linq;
 
@@ -42,6 +43,14 @@ namespace Happy.Tools.Test
             Assert.AreEqual("Customers", (string)foreignKey["RefersToTable"]);
             CollectionAssert.AreEqual(new[] { "CustomerId" }, foreignKey["Columns"].Select(x => (string)x).ToArray());
             Assert.AreEqual("CustomerOrders", (string)schema["Views"].Single()["Name"]);
+        }
+
+        [TestMethod]
+        public void DataTypeThatCouldNotBeRead_HasEveryTypeFlagFalse()
+        {
+            JObject dataType = JObject.FromObject((object)DataTypeExtentions.ToDynamic(null));
+            Assert.IsFalse((bool)dataType["IsString"]);
+            Assert.IsFalse((bool)dataType["IsDateTime"]);
         }
 
         [TestMethod]

@@ -6,10 +6,20 @@ namespace Happy.Edge.DatabaseSchemaReader.Extentions
     {
         public static dynamic ToDynamic(this DataType dataType)
         {
-            // A missing type yields an empty object, so templates reading members such as IsString
-            // get a runtime binder error instead of false.
+            // A missing type yields the same members, every flag false and every name null, so
+            // templates reading members such as IsString get false.
             if (dataType == null)
-                return new { };
+                return new
+                {
+                    IsDateTime = false,
+                    IsFloat = false,
+                    IsInt = false,
+                    IsNumeric = false,
+                    IsString = false,
+                    NetDataType = (string)null,
+                    NetDataTypeCSharpName = (string)null,
+                    TypeName = (string)null
+                };
 
             return new
             {
