@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Happy.Data.FluentData.Test.Shares;
 using Happy.Queries;
