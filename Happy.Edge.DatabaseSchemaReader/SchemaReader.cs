@@ -22,7 +22,7 @@ namespace Happy.Edge.DatabaseSchemaReader
             // blocks for the whole read.
             DatabaseSchema database = databaseReader.ReadAll();
             var tables = database.Tables.Select(table => table.ToDynamic()).ToList();
-            var views = database.Views.Select(table => table.ToDynamic()).ToList();
+            var views = database.Views.Select(view => view.ToDynamic()).ToList();
             return new { Tables = tables, Views = views };
         }
     }

@@ -3,7 +3,7 @@ using DatabaseSchemaReader.DataSchema;
 
 namespace Happy.Edge.DatabaseSchemaReader.Extentions
 {
-    public static class DatbaseTableExtentions
+    public static class DatabaseTableExtentions
     {
         public static dynamic ToDynamic(this DatabaseTable table)
         {

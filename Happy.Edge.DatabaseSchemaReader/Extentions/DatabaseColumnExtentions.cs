@@ -2,7 +2,7 @@ using DatabaseSchemaReader.DataSchema;
 
 namespace Happy.Edge.DatabaseSchemaReader.Extentions
 {
-    public static class DatbaseColumnExtentions
+    public static class DatabaseColumnExtentions
     {
         public static dynamic ToDynamic(this DatabaseColumn column)
         {
@@ -50,7 +50,6 @@ namespace Happy.Edge.DatabaseSchemaReader.Extentions
                 || column.DataType.IsFloat
                 || column.DataType.IsInt
                 || column.DataType.IsNumeric
-                || column.DataType.IsInt
                 || column.DataType.NetDataType == typeof(System.Guid).FullName
                 || column.DataType.NetDataType == typeof(System.Boolean).FullName
                 || column.DataType.NetDataType == typeof(System.TimeSpan).FullName)
