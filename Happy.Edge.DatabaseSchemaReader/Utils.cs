@@ -11,24 +11,24 @@ namespace Happy.Edge.DatabaseSchemaReader
         /// </summary>
         static readonly PluralizationService PluralizationService = PluralizationService.CreateService(CultureInfo.CreateSpecificCulture("EN"));
 
-        public static string Pluralize(string world)
+        public static string Pluralize(string word)
         {
-            return PluralizationService.Pluralize(world);
+            return PluralizationService.Pluralize(word);
         }
 
-        public static string Singularize(string world)
+        public static string Singularize(string word)
         {
-            return PluralizationService.Singularize(world);
+            return PluralizationService.Singularize(word);
         }
 
-        public static bool IsPlural(string world)
+        public static bool IsPlural(string word)
         {
-            return PluralizationService.IsPlural(world);
+            return PluralizationService.IsPlural(word);
         }
 
-        public static bool IsSingular(string world)
+        public static bool IsSingular(string word)
         {
-            return PluralizationService.IsSingular(world);
+            return PluralizationService.IsSingular(word);
         }
     }
 }

@@ -11,17 +11,17 @@ namespace Happy.Tools.Developing.Generator
         /// </summary>
         static readonly PluralizationService PluralizationService = PluralizationService.CreateService(CultureInfo.CreateSpecificCulture("EN"));
         
-        public static string Pluralize(string world)
+        public static string Pluralize(string word)
         {
-            return PluralizationService.Pluralize(world);
+            return PluralizationService.Pluralize(word);
         }
 
         /// <summary>
         /// Gives generated class names, so "Orders" becomes "Order".
         /// </summary>
-        public static string Singularize(string world)
+        public static string Singularize(string word)
         {
-            return PluralizationService.Singularize(world);
+            return PluralizationService.Singularize(word);
         }
     }
 }

@@ -20,35 +20,35 @@ namespace Happy.Infrastructure.ExtentionMethods
         /// English rules apply whatever the current culture is, for example "category" becomes
         /// "categories". One static service is shared by all calls.
         /// </summary>
-        public static string ToPluralize(this string world)
+        public static string ToPluralize(this string word)
         {
-            Check.MustNotNull(world, "world");
+            Check.MustNotNull(word, "word");
 
-            return _PluralizationService.Pluralize(world);
+            return _PluralizationService.Pluralize(word);
         }
 
-        public static string ToSingularize(this string world)
+        public static string ToSingularize(this string word)
         {
-            Check.MustNotNull(world, "world");
+            Check.MustNotNull(word, "word");
 
-            return _PluralizationService.Singularize(world);
+            return _PluralizationService.Singularize(word);
         }
 
         /// <summary>
         /// Null input throws through the argument check, as in the other methods here.
         /// </summary>
-        public static bool IsPlural(this string world)
+        public static bool IsPlural(this string word)
         {
-            Check.MustNotNull(world, "world");
+            Check.MustNotNull(word, "word");
 
-            return _PluralizationService.IsPlural(world);
+            return _PluralizationService.IsPlural(word);
         }
 
-        public static bool IsSingular(this string world)
+        public static bool IsSingular(this string word)
         {
-            Check.MustNotNull(world, "world");
+            Check.MustNotNull(word, "word");
 
-            return _PluralizationService.IsSingular(world);
+            return _PluralizationService.IsSingular(word);
         }
 
         #endregion
