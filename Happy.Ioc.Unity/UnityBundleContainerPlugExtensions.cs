@@ -27,9 +27,9 @@ namespace Happy.Ioc.Unity
             // The handler's full name is used as the registration name, so several handlers with
             // the same base type can coexist. Unnamed registrations would overwrite each other,
             // and only the last would remain.
-            Action<Type, Type> register = (formType, toType) =>
+            Action<Type, Type> register = (fromType, toType) =>
                 UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType, toType.FullName);
+                    fromType, toType, toType.FullName);
 
             return plug.UseConvention(new RegistApplicationEventHandlerByConvention(register));
         }
@@ -45,9 +45,9 @@ namespace Happy.Ioc.Unity
 
             // Each command handler gets its own named registration keyed by its full name, so
             // handlers that share a base type do not replace one another.
-            Action<Type, Type> register = (formType, toType) =>
+            Action<Type, Type> register = (fromType, toType) =>
                 UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType, toType.FullName);
+                    fromType, toType, toType.FullName);
 
             return plug.UseConvention(new RegistCommandHandlerByConvention(register));
         }
@@ -64,9 +64,9 @@ namespace Happy.Ioc.Unity
 
             // Unnamed, so there is one mapping per constraint interface. A second class for the
             // same interface replaces the first.
-            Action<Type, Type> register = (formType, toType) =>
+            Action<Type, Type> register = (fromType, toType) =>
                 UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType);
+                    fromType, toType);
 
             return plug.UseConvention(new RegistConstraintByConvention(register));
         }
@@ -83,9 +83,9 @@ namespace Happy.Ioc.Unity
 
             // Registered under its full name, so all handlers with the same domain event base type
             // stay registered side by side.
-            Action<Type, Type> register = (formType, toType) =>
+            Action<Type, Type> register = (fromType, toType) =>
                 UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType, toType.FullName);
+                    fromType, toType, toType.FullName);
 
             return plug.UseConvention(new RegistDomainEventHandlerByConvention(register));
         }
@@ -102,9 +102,9 @@ namespace Happy.Ioc.Unity
 
             // Unnamed with Unity's default transient lifetime, so each resolve of the interface
             // builds a new query service.
-            Action<Type, Type> register = (formType, toType) =>
+            Action<Type, Type> register = (fromType, toType) =>
                 UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType);
+                    fromType, toType);
 
             return plug.UseConvention(new RegistQueryServiceByConvention(register));
         }
@@ -122,9 +122,9 @@ namespace Happy.Ioc.Unity
             // With PerResolveLifetimeManager, one instance is shared within a single resolve
             // graph. Every object built in the same resolve gets the same query source, and the
             // next resolve gets a new one.
-            Action<Type, Type> registQuerySource = (formType, toType)
+            Action<Type, Type> registQuerySource = (fromType, toType)
                 => UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType, new PerResolveLifetimeManager());
+                    fromType, toType, new PerResolveLifetimeManager());
 
             return plug.UseConvention(new RegistQuerySourceByConvention(registQuerySource));
         }
@@ -141,9 +141,9 @@ namespace Happy.Ioc.Unity
 
             // Unnamed and transient. Resolving IOrderRepository builds a new OrderRepository each
             // time, and a second class for the same interface replaces the first.
-            Action<Type, Type> register = (formType, toType) =>
+            Action<Type, Type> register = (fromType, toType) =>
                 UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType);
+                    fromType, toType);
 
             return plug.UseConvention(new RegistRepositoryByConvention(register));
         }
@@ -160,9 +160,9 @@ namespace Happy.Ioc.Unity
 
             // Per-resolve lifetime, so objects built in the same resolve share one unit of work,
             // and the next resolve gets a fresh one.
-            Action<Type, Type> register = (formType, toType)
+            Action<Type, Type> register = (fromType, toType)
                 => UnityBundleContainerExtensions.ChildContainer.RegisterType(
-                    formType, toType, new PerResolveLifetimeManager());
+                    fromType, toType, new PerResolveLifetimeManager());
 
             return plug.UseConvention(new RegistUnitOfWorkByConvention(register));
         }
