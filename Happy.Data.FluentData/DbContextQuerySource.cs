@@ -124,7 +124,7 @@ namespace Happy.Data.FluentData
         private string GetCommandParameters(System.Data.IDbCommand command)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (System.Data.IDataParameter i in command.Parameters)
+            foreach (System.Data.IDataParameter parameter in command.Parameters)
             {
                 if (sb.Length > 0)
                 {
@@ -132,7 +132,7 @@ namespace Happy.Data.FluentData
                 }
                 // Each parameter is written as name->value and joined by commas, e.g.
                 // "p->5,q->abc". A null value prints as nothing after the arrow.
-                sb.AppendFormat("{0}->{1}", i.ParameterName, i.Value);
+                sb.AppendFormat("{0}->{1}", parameter.ParameterName, parameter.Value);
             }
             return sb.ToString();
         }

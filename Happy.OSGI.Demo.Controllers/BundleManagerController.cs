@@ -15,16 +15,16 @@ namespace Happy.OSGI.Demo.Controllers
         public ActionResult List()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (var b in BundleContainer.Current.Bundles)
+            foreach (var bundle in BundleContainer.Current.Bundles)
             {
                 // IsStarted only picks the colour; State is printed in both branches.
-                if (b.IsStarted())
+                if (bundle.IsStarted())
                 {
-                    sb.AppendFormat("Bundle：{0}状态：<span style='color:Green;'>{1}</span>", b.Assembly.FullName, b.State);
+                    sb.AppendFormat("Bundle：{0}状态：<span style='color:Green;'>{1}</span>", bundle.Assembly.FullName, bundle.State);
                 }
                 else
                 {
-                    sb.AppendFormat("Bundle：{0}状态：<span style='color:Red;'>{1}</span>", b.Assembly.FullName, b.State);
+                    sb.AppendFormat("Bundle：{0}状态：<span style='color:Red;'>{1}</span>", bundle.Assembly.FullName, bundle.State);
 
                 }
                 sb.Append("<br/>");

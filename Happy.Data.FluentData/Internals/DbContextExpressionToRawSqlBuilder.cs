@@ -324,20 +324,20 @@ namespace Happy.Data.FluentData.Internals
             if (expression is MemberExpression)
             {
                 MemberExpression memberExpression = expression as MemberExpression;
-                object obj = null;
+                object target = null;
                 // The target is evaluated first: a closure constant or a member of one, such as a
                 // captured local object. For a static member it is null.
                 if (memberExpression.Expression != null)
                 {
-                    obj = GetValue(memberExpression.Expression);
+                    target = GetValue(memberExpression.Expression);
                 }
                 if (memberExpression.Member is PropertyInfo)
                 {
-                    return ((PropertyInfo)memberExpression.Member).GetValue(obj);
+                    return ((PropertyInfo)memberExpression.Member).GetValue(target);
                 }
                 if (memberExpression.Member is FieldInfo)
                 {
-                    return ((FieldInfo)memberExpression.Member).GetValue(obj);
+                    return ((FieldInfo)memberExpression.Member).GetValue(target);
                 }
             }
             throw new NotSupportedException(string.Format(Messages.Error_ExpressionTypeNotSupported, expression.NodeType));

@@ -128,11 +128,11 @@ namespace Happy.Data.FluentData.Internals
         /// <param name="querySpecification">查询指令对象。</param>
         private void SetParameters(IDbCommand command, IQuerySpecification<TView> querySpecification)
         {
-            foreach (KeyValuePair<PropertyInfo, object> kvp in querySpecification.GetInParameters<TView>())
+            foreach (KeyValuePair<PropertyInfo, object> parameter in querySpecification.GetInParameters<TView>())
             {
                 // Input parameters are named after the specification's properties and typed as
                 // Object with size 0.
-                command.Parameter(kvp.Key.Name, kvp.Value, DataTypes.Object, ParameterDirection.Input, 0);
+                command.Parameter(parameter.Key.Name, parameter.Value, DataTypes.Object, ParameterDirection.Input, 0);
             }
             foreach (PropertyInfo propertyInfo in querySpecification.GetOutParameters<TView>())
             {
