@@ -2,7 +2,6 @@ using Happy.Data.FluentData;
 using Happy.Data.FluentData.Test.Shares;
 using Happy.Queries;
 using Happy.Specifications;
-using CommonServiceLocator;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
 using System.Collections.Generic;
@@ -76,24 +75,18 @@ namespace Happy.Data.FluentData.Test
             }
         }
 
-        // ---------------------------------------------------------------------------------
-
         private DbContextQuerySource CreateQuerySource()
         {
-            // The stub is created with no members configured.
-            IServiceLocator serviceLocator = new EmptyServiceLocator();
-            var dbContext = new TestDbContext();
-            // Each call builds a fresh context, so the tests share no query source state.
-            var target = new DbContextQuerySource(serviceLocator, dbContext);
-            return target;
+            // The service locator has nothing registered. Each call builds a fresh context, so the
+            // tests share no query source state.
+            return new DbContextQuerySource(new EmptyServiceLocator(), new TestDbContext());
         }
 
         private QuerySpecification<User> CreateQuerySpecification()
         {
             // Every expected count in these tests depends on which rows in the test database match
             // this name filter: all four seeded names start with 张.
-            var specification = new DirectSpecification<User>(p => p.Name.Contains("张%"));
-            return specification;
+            return new DirectSpecification<User>(p => p.Name.Contains("张%"));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Happy.Data.FluentData.Test.Shares;
 using Happy.Queries;
 using Happy.Specifications;
@@ -211,8 +212,7 @@ namespace Happy.Data.FluentData.Test
             {
                 // The list is captured by the lambda, so its values must become the membership set
                 // in the query.
-                System.Collections.Generic.List<int> ages =
-                     new System.Collections.Generic.List<int>() { 28, 29 };
+                var ages = new List<int> { 28, 29 };
 
                 // Age.Value is only part of the expression tree here, so the null-age row does not
                 // throw. It simply does not match. The rows aged 29 and the single row below 29
@@ -228,8 +228,7 @@ namespace Happy.Data.FluentData.Test
         {
             using (var querySource = CreateQuerySource())
             {
-                System.Collections.Generic.List<int> ages =
-                    new System.Collections.Generic.List<int>() { 28, 29 };
+                var ages = new List<int> { 28, 29 };
                 QuerySpecification<User> querySpecification = new DirectSpecification<User>(x => !ages.Contains(x.Age.Value));
                 var count = querySource.GetCount(querySpecification);
                 Assert.AreEqual(1, count);

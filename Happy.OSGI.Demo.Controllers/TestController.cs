@@ -12,7 +12,7 @@ namespace Happy.OSGI.Demo.Controllers
 
         public ActionResult Send()
         {
-            CommandBus commandBus = ServiceLocator.Current.GetInstance<Happy.Commands.CommandBus>();
+            CommandBus commandBus = ServiceLocator.Current.GetInstance<CommandBus>();
             var testCommand = new TestCommand { Message = "测试消息" };
             // Cleared before sending so the page shows only what handlers write during this one
             // send.

@@ -1,4 +1,3 @@
-using Happy;
 using System;
 
 namespace Happy.OSGI.Demo.HandlerA

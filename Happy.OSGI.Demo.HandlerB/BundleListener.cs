@@ -7,8 +7,6 @@ namespace Happy.OSGI.Demo.HandlerB
     /// </summary>
     public sealed class BundleListener : IBundleListener
     {
-     
-
         public void Start(BundleContext context)
         {
             Console.WriteLine("B 启动了");

@@ -10,11 +10,8 @@ namespace Happy.OSGI.Demo.HandlerB
         /// </summary>
         protected override void Handle(TestCommand message)
         {
-            
-
             // GetType gives the runtime type, so subclasses report their own name.
-            string str = string.Format("消息在【{0}】中被接收到了，消息内容：【{1}】", this.GetType().FullName, message.Message);
-            message.Outer.AppendLine(str);
+            message.Outer.AppendLine(string.Format("消息在【{0}】中被接收到了，消息内容：【{1}】", this.GetType().FullName, message.Message));
         }
     }
 }

@@ -1,5 +1,6 @@
 using Happy.Queries;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -18,7 +19,6 @@ namespace Happy.Data.FluentData.Internals
         /// 构造一个表达式转换器。
         /// </summary>
         public DbContextExpressionToRawSqlBuilder()
-            : base()
         {
         }
 
@@ -382,7 +382,7 @@ namespace Happy.Data.FluentData.Internals
         #region 字段定义
 
         private readonly StringBuilder _whereClause = new StringBuilder();
-        private readonly System.Collections.Generic.List<object> _parameters = new System.Collections.Generic.List<object>();
+        private readonly List<object> _parameters = new List<object>();
 
         #endregion
     }

@@ -72,13 +72,13 @@ namespace Happy.Event
 
         private EventPublishContext CreateEventPublishContext<TEvent>(TEvent @event) where TEvent : IEvent
         {
-            return new EventPublishContext(this, @event, new Action(() =>
+            return new EventPublishContext(this, @event, () =>
             {
                 // Sync subscribers run first. If one throws, the async subscribers are never
                 // queued.
                 this.ExecuteSyncEventSubscribers(@event);
                 this.ExecuteAsyncEventSubscribers(@event);
-            }));
+            });
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Happy.Event
             // Subscribers are resolved on the publishing thread but handled on a pool thread. They
             // may still be pending or running when Publish returns.
             IEnumerable<IAsyncEventSubscriber<TEvent>> asyncEventSubscribers = GetAsyncEventSubscribers<TEvent>();
-            ThreadPool.QueueUserWorkItem(new WaitCallback(delegate
+            ThreadPool.QueueUserWorkItem(delegate
             {
                 foreach (var eventSubscriber in asyncEventSubscribers)
                 {
@@ -123,7 +123,7 @@ namespace Happy.Event
                         LogManager.GetCurrentClassLogger().Fatal(fatalMessage, ex);
                     }
                 }
-            }));
+            });
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Happy.DesignByContract;
 using Happy.ExtensionMethods.Reflection;
 using Happy.Logging;
@@ -85,7 +86,7 @@ namespace Happy.OSGI
         /// Synchronized locks on this instance, so Start, Stop and IsStarted on one bundle never
         /// run at once. The nested IsStarted call re-enters the same lock.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void Start()
         {
             RequireNotInStartedState();
@@ -101,7 +102,7 @@ namespace Happy.OSGI
             StartListeners(Context);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void Stop()
         {
             RequireInStartedState();
@@ -115,7 +116,7 @@ namespace Happy.OSGI
             StopListeners(Context);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public bool IsStarted()
         {
             return State == BundleState.Started;

@@ -21,12 +21,10 @@ namespace Happy.Security.Domain.Test.Users.Factories
         [TestMethod]
         public void UserFactory_Create_Test()
         {
-            {
-                UserFactory factory = CreateUserFactory();
-                User user = factory.Create(CONST_ValidUsername, CONST_ValidPassword);
+            UserFactory factory = CreateUserFactory();
+            User user = factory.Create(CONST_ValidUsername, CONST_ValidPassword);
 
-                Assert.IsNotNull(user);
-            }
+            Assert.IsNotNull(user);
         }
 
         [TestMethod]

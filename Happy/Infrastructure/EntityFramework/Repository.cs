@@ -160,7 +160,7 @@ namespace Happy.Infrastructure.EntityFramework
 
         public IUnitOfWork UnitOfWork
         {
-            get { return _unitOfWork as IUnitOfWork; }
+            get { return _unitOfWork; }
         }
 
         /// <summary>

@@ -26,9 +26,8 @@ namespace Happy.Infrastructure.Newtonsoft{
 		}
 
 		public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer){
-			var emptyGuid = Guid.Empty;
 			// Guid.Empty is written as "", matching the read side so an empty value round-trips.
-			if (emptyGuid.Equals(value)){
+			if (Guid.Empty.Equals(value)){
 				writer.WriteValue("");
 			}
 			else{
